@@ -251,6 +251,7 @@ namespace VelroRel.NavMenu
         [Description("通过指定外部CSS文件定制控件的样式。")]  
         [UrlProperty("*.css")]
         [Editor(typeof(CssUrlEditor), typeof(UITypeEditor))]
+        [TypeConverter(typeof(CssFilePathConverter))]
         [DefaultValue("内建CSS样式文件")] 
         public string CssFilePath
         {
