@@ -16,6 +16,11 @@
                 <nav:NavMenuSubItem Text="Questions" NavigationURL="#faq" Title="Frequently asked" Target="_self" CssClass="link" />
             </nav:NavMenuItem>
         </nav:NavMenu>
+        <nav:NavMenu ID="Menu2" runat="server">
+            <nav:NavMenuItem Text="About" CssClass="head">
+                <nav:NavMenuSubItem Text="Contact" NavigationURL="#contact" Title="Write to us" Target="_self" CssClass="link" />
+            </nav:NavMenuItem>
+        </nav:NavMenu>
     </form>
 </body>
 </html>

@@ -374,6 +374,7 @@ namespace VelroRel.NavMenu
                 RegisterJavascriptFile();
                 RegisterJavascript();
             }
+            base.OnPreRender(e);
         } 
         //注册css文件
         public bool RegisterCSSFile(NavMenu control)
@@ -437,9 +438,9 @@ namespace VelroRel.NavMenu
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             sb.Append("\n");
             sb.Append("\n\t");
-            sb.Append("var " + container + ";");
+            sb.Append("var " + container + ", " + container + "_onload = window.onload;");
             sb.Append("\n\t");
-            sb.Append("window.onload = function() { " + container + " = new NavMenu(\"" + container + "\");");
+            sb.Append("window.onload = function() { if (" + container + "_onload) " + container + "_onload(); " + container + " = new NavMenu(\"" + container + "\");");
             sb.Append(container + ".init();}\n\t");
             sb.Append("\n");
 

@@ -38,5 +38,17 @@ namespace NavMenu.Tests
             Assert.Single(Regex.Matches(html, "<link href=\"styles/menu.css\""));
             Assert.DoesNotContain("WebResource.axd?d=", Regex.Match(html, "<head>.*</head>", RegexOptions.Singleline).Value);
         }
+
+        [Fact]
+        public void PreRenderHandlersOfThePageRun()
+        {
+            var menu = new VelroRel.NavMenu.NavMenu { ID = "Menu1", CssFilePath = "styles/menu.css" };
+            bool raised = false;
+            menu.PreRender += delegate { raised = true; };
+
+            RenderPage(new HtmlHead(), menu);
+
+            Assert.True(raised);
+        }
     }
 }

@@ -20,7 +20,7 @@ before(async () => {
 
 after(() => process.kill(-server.pid));
 
-test('a script-capable browser gets the stylesheet and scripts, and a header click folds its group', async () => {
+test('a script-capable browser gets the stylesheet and scripts, and a header click folds its group in each menu on the page', async () => {
   const html = await (await fetch(url, { headers: { 'User-Agent': chrome } })).text();
   assert.match(html, /<link href="\/WebResource\.axd\?d=[^"]+" type="text\/css" rel="Stylesheet"/);
   assert.match(html, /<script src="\/WebResource\.axd\?d=[^"]+" type="text\/javascript">/);
@@ -36,6 +36,9 @@ test('a script-capable browser gets the stylesheet and scripts, and a header cli
   assert.equal(getComputedStyle(link).display, 'block');
   header.click();
   assert.equal(getComputedStyle(link).display, 'none');
+  const other = document.querySelector('#Menu2_Container span');
+  other.click();
+  assert.equal(getComputedStyle(other.parentNode.querySelector('a')).display, 'block');
   dom.window.close();
 });
 
