@@ -252,19 +252,19 @@ namespace VelroRel.NavMenu
         [UrlProperty("*.css")]
         [Editor(typeof(CssUrlEditor), typeof(UITypeEditor))]
         [TypeConverter(typeof(CssFilePathConverter))]
-        [DefaultValue("内建CSS样式文件")] 
+        [DefaultValue(CssFilePathConverter.EmbeddedCss)] 
         public string CssFilePath
         {
             get
             {
                 if (this.ViewState["CssFilePath"] == null)
-                    return "内建CSS样式文件";
+                    return CssFilePathConverter.EmbeddedCss;
                 else
                     return (string)this.ViewState["CssFilePath"];
             }
             set
             {
-                this.ViewState["CssFilePath"] = (object)value;
+                this.ViewState["CssFilePath"] = value;
             }
         }
          
@@ -384,7 +384,7 @@ namespace VelroRel.NavMenu
                 return false;
 
             string cssFile = control.CssFilePath; 
-            if (cssFile == "内建CSS样式文件")
+            if (cssFile == CssFilePathConverter.EmbeddedCss)
                 cssFile = control.GetWebResourceCSSPath(); 
             return control.RegisterCSSFile(control.Page.Header, cssFile);
         }
