@@ -60,7 +60,7 @@ namespace VelroRel.NavMenu
             set { _Text = value; }
         }
 
-        private NavMenuSubItems _ListItems;  
+        private NavMenuSubItems _Items;  
         [PersistenceMode(PersistenceMode.InnerDefaultProperty)]
         [Category("Behavior")]
         [Description("项集合")]
@@ -69,12 +69,12 @@ namespace VelroRel.NavMenu
         {
             get
             {
-                if (_ListItems == null)
+                if (_Items == null)
                 {
-                    _ListItems = new NavMenuSubItems();
+                    _Items = new NavMenuSubItems();
                 }
 
-                return _ListItems;
+                return _Items;
             }
 
         }
@@ -100,7 +100,7 @@ namespace VelroRel.NavMenu
 
     }
   
-    //为NavMenuItem实体添加类型转换器
+    //为NavMenuSubItem实体添加类型转换器
     [TypeConverter(typeof(NavMenuSubItemConverter))]
     public class NavMenuSubItem
     {
@@ -411,12 +411,12 @@ namespace VelroRel.NavMenu
             }
             if (!exist)
             {
-                System.Web.UI.HtmlControls.HtmlLink ceeLink = new System.Web.UI.HtmlControls.HtmlLink();
-                ceeLink.Href = cssFile;
-                ceeLink.Attributes["type"] = "text/css";
-                ceeLink.Attributes["rel"] = "Stylesheet";
-                ceeLink.Attributes["rev"] = "Stylesheet";
-                head.Controls.Add(ceeLink);   
+                System.Web.UI.HtmlControls.HtmlLink cssLink = new System.Web.UI.HtmlControls.HtmlLink();
+                cssLink.Href = cssFile;
+                cssLink.Attributes["type"] = "text/css";
+                cssLink.Attributes["rel"] = "Stylesheet";
+                cssLink.Attributes["rev"] = "Stylesheet";
+                head.Controls.Add(cssLink);   
                 exist = true;
             }
 
@@ -457,7 +457,7 @@ namespace VelroRel.NavMenu
     public class NavMenuSubItemConverter : ExpandableObjectConverter
     {
         #region CanConvertFrom
-        //将字符串转换为 NavMenuItem 类型，请调用 CanConvertFrom
+        //将字符串转换为 NavMenuSubItem 类型，请调用 CanConvertFrom
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
         {
             if (sourceType == typeof(string))
@@ -469,7 +469,7 @@ namespace VelroRel.NavMenu
         #endregion
 
         #region CanConvertTo
-        //把 NavMenuItem 转换为字符串，请调用 CanConvertTo 
+        //把 NavMenuSubItem 转换为字符串，请调用 CanConvertTo 
         public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
         {
             if (destinationType == typeof(string))
@@ -481,7 +481,7 @@ namespace VelroRel.NavMenu
         #endregion
 
         #region ConvertFrom
-        //将字符串转换为 NavMenuItem 类型，调用 ConvertFrom
+        //将字符串转换为 NavMenuSubItem 类型，调用 ConvertFrom
         public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
         {
             if (value == null)
@@ -502,7 +502,7 @@ namespace VelroRel.NavMenu
         #endregion
 
         #region ConvertTo
-        //把 NavMenuItem 类型转换为字符串，请调用 ConvertTo
+        //把 NavMenuSubItem 类型转换为字符串，请调用 ConvertTo
         public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
         {
             if (value != null)
@@ -527,7 +527,7 @@ namespace VelroRel.NavMenu
 
     #region 将NavMenuSubItem集合类序列化
     /// <summary>
-    /// 将RightMenuItem集合类序列化.
+    /// 将NavMenuSubItem集合类序列化.
     /// </summary>
     public class NavMenuSubItems
       : System.Collections.CollectionBase

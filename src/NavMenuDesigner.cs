@@ -140,7 +140,7 @@ namespace VelroRel.NavMenu
 
     #region 将NavMenuItem集合类序列化
     /// <summary>
-    /// 将RightMenuItem集合类序列化.
+    /// 将NavMenuItem集合类序列化.
     /// </summary>
     public class NavMenuItems
       : System.Collections.CollectionBase
